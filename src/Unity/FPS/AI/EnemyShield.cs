@@ -42,9 +42,7 @@ namespace Unity.FPS.AI
         {
             // リソース取得
             m_Health = GetComponent<Health>();
-            // The type argument names Shield, not EnemyShield, so any missing-component message
-            // refers to the other class.
-            DebugUtility.HandleErrorIfNullGetComponent<Health, Shield>(m_Health, this, gameObject);
+            DebugUtility.HandleErrorIfNullGetComponent<Health, EnemyShield>(m_Health, this, gameObject);
 
             m_Health.OnDie += OnDie;
 
